@@ -1,0 +1,24 @@
+using System.IO;
+using System.Resources;
+
+namespace _4Plug
+{
+    public static class Win32
+    {
+        /// <summary>
+        /// Tries a file delete, then an empty-directory delete; every failure is swallowed.
+        /// </summary>
+        public static void DeleteFileOperation(string filePath)
+        {
+            try
+            {
+                File.Delete(filePath);
+            }
+            catch
+            {
+                try { Directory.Delete(filePath); }
+                catch { }
+            }
+        }
+    }
+}
