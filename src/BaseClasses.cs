@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using System.IO;
 using System.Threading;
-using TD = _4Plug.Tooltipdef;
 
 namespace _4Plug
 {

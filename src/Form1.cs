@@ -77,6 +77,7 @@ namespace _4Plug
             InitializeComponent();
 
             settings.loadFrom(Path.Combine(Application.StartupPath, "4Plug.Settings"));
+            if (settings.Exists("VersionUrl")) VersionUrl = settings.GetString("VersionUrl");
 
             #region TF2Path Setup
 
@@ -160,6 +161,10 @@ namespace _4Plug
             #region Events
             CreateEvents();
             #endregion
+
+            if (Program.CheckUpdates) {
+                CheckUpdates();
+            }
 
             watchOnShown.Stop();
             if (Program.LaunchTF2) {
@@ -519,7 +524,6 @@ namespace _4Plug
                         if (file.StartsWith(((VPKControl)sender).FileNoExt.ToLower() + "_") || file.StartsWith(((VPKControl)sender).FileNoExt.ToLower() + ".") || file.StartsWith(((VPKControl)sender).FileNoExt.ToLower() + ".vpk")) {
                             try {
                                 File.Move(((e.Action == PluginAction.Uninstall) ? TF2CustomPath : TF2UninstalledPath) + file, ((e.Action == PluginAction.Uninstall) ? TF2UninstalledPath : TF2CustomPath) + file);
-                                ((VPKControl)sender).SetPath(newVpkPath, !((VPKControl)sender).Installed);
                             }
                             catch (Exception ex) {
                                 MessageBox.Show(ex.Message, "4Plug - Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -545,9 +549,8 @@ namespace _4Plug
 
             #region Update Hud/Etc.
 
-            // The old folder is copied to "<name>_deleted" and then sent off through
-            // Win32.DeleteFileOperation, so a copy of the old files goes wherever that call sends
-            // deletions before anything is removed.
+            // The old folder is copied to "<name>_deleted", and Win32.DeleteFileOperation then
+            // removes that copy with its contents, so no second plug-in folder stays behind.
             if (e.Action == PluginAction.Update) {
                 try {
                     // Backups with 2x Copy ;)
@@ -615,7 +618,7 @@ namespace _4Plug
 
                         // Companion files are renamed by swapping only the base-name prefix, e.g.
                         // renaming "a" to "b" turns "a_000.vpk" into "b_000.vpk".
-                        if (fileStr.StartsWith(file + "_") || fileStr.StartsWith(file + ".vpk.")) {
+                        if (fileStr.StartsWith(file + "_") || fileStr.StartsWith(file + ".")) {
                             try {
                                 File.Move(fileString, (((VPKControl)sender).Installed ? TF2CustomPath : TF2UninstalledPath) + e.Path + fileStr.Substring(file.Length));
                             }
@@ -928,8 +931,8 @@ namespace _4Plug
 
         /// <summary>
         /// Types gives the section order, and a new entry goes right after the first control of its
-        /// own kind; when that section is missing it is put before the next section and a header is
-        /// added.
+        /// own kind; when that section is missing it is put before the next section, or at the end
+        /// when there is none, and a header is added.
         /// </summary>
         private void AddHudControl(HudBaseControl c, bool addEvents)
         {
@@ -955,6 +958,10 @@ namespace _4Plug
                     return;
                 }
             }
+
+            // No entry of this kind or of a later kind: the header and the entry go at the end.
+            flowContainer.Controls.Add(GetHSep(c.GetType()));
+            flowContainer.Controls.Add(c);
         }
 
         private void RemoveHSep(Type T)

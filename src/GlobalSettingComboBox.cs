@@ -37,7 +37,7 @@ namespace _4Plug
             parse(_default);
         }
 
-        public _4Plug.TaldaVan.Settings ApplySettings(_4Plug.TaldaVan.Settings s)
+        public TaldaVan.Settings ApplySettings(TaldaVan.Settings s)
         {
             // An empty string is stored when nothing is selected.
             s.Set(globalSettingsName, comb.SelectedItem as string ?? "");

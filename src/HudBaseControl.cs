@@ -349,7 +349,7 @@ namespace _4Plug
         void chkWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             btnDownload.Progressing = false;
-            if ((this.UpdateVersion == this.Version) && (((bool)e.Result) == false))
+            if ((this.UpdateVersion == this.Version) || (((bool)e.Result) == false))
             {
                 this.btnDownload.Text = "Up to date!";
             }
@@ -425,7 +425,7 @@ namespace _4Plug
             {
                 try
                 {
-                    ChangeLogViewer view = new ChangeLogViewer(this.lblName.Text + " - ChangeLog", this.Path + lblVersion.Url);
+                    ChangeLogViewer view = new ChangeLogViewer(this.lblName.Text + " - ChangeLog", lblVersion.Url);
                     view.Show();
                 }
                 catch { }

@@ -12,6 +12,19 @@ namespace _4Plug
         [STAThread]
         static void Main(string[] args)
         {
+            // "/install,a|b" and "/uninstall,a|b" name the entries as the list shows them.
+            foreach (string arg in args)
+            {
+                if (arg.ToLower() == "/checkupdates")
+                    CheckUpdates = true;
+                else if (arg.ToLower() == "/launchtf2")
+                    LaunchTF2 = true;
+                else if (arg.ToLower().StartsWith("/install,"))
+                    InstallList.AddRange(arg.Substring("/install,".Length).Split('|'));
+                else if (arg.ToLower().StartsWith("/uninstall,"))
+                    UninstallList.AddRange(arg.Substring("/uninstall,".Length).Split('|'));
+            }
+
             Start();
         }
 

@@ -6,7 +6,7 @@ namespace _4Plug
     public static class Win32
     {
         /// <summary>
-        /// Tries a file delete, then an empty-directory delete; every failure is swallowed.
+        /// Tries a file delete, then a folder delete with its contents; every failure is swallowed.
         /// </summary>
         public static void DeleteFileOperation(string filePath)
         {
@@ -16,7 +16,7 @@ namespace _4Plug
             }
             catch
             {
-                try { Directory.Delete(filePath); }
+                try { Directory.Delete(filePath, true); }
                 catch { }
             }
         }

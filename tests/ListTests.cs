@@ -1,0 +1,39 @@
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace _4Plug.Tests
+{
+    public class ListTests
+    {
+        [Fact]
+        public void ListsEachKindUnderItsHeader_RefreshReadsTheDisk_ClosingSavesSettings()
+        {
+            using (Env env = new Env())
+            {
+                Env.Plugin(env.Custom, "myhud", "resource/clientscheme.res", "", "data.txt", "name=My HUD\ncreator=alice\nversion=1.2\n");
+                Env.Plugin(env.Disabled, "hits", "sound/ui/hitsound.wav", "");
+                Env.Plugin(env.Custom, "mod", "addons/bin/mod.dll", "");
+                Env.Plugin(env.Disabled, "misc", "cfg/a.cfg", "");
+                File.WriteAllText(env.Custom + "pack.vpk", "");
+                env.Open();
+
+                Assert.Equal(new[] { "# Huds", "myhud", "# VPKs", "pack", "# Hitsounds", "hits", "# Addons", "mod", "# Something else", "misc" }, env.Rows());
+                HudBaseControl hud = env.Entry("myhud");
+                Assert.True(hud.Installed);
+                Assert.Equal("alice", hud.lblCreator.Text);
+                Assert.Equal("1.2", hud.lblVersion.Text);
+                Assert.False(env.Entry("hits").Installed);
+
+                Env.Plugin(env.Custom, "otherhud", "resource/clientscheme.res", "");
+                ((ToolStripSplitButton)env.Form.Controls.OfType<StatusStrip>().Single().Items["tsRefresh"]).PerformButtonClick();
+                Assert.Equal(new[] { "# Huds", "myhud", "otherhud" }, env.Rows().Take(3));
+
+                File.WriteAllText(Env.SettingsFile, "");
+                env.Form.Close();
+                Assert.Contains("CustomPath|" + env.Custom, File.ReadAllText(Env.SettingsFile));
+            }
+        }
+    }
+}
