@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.IO.Compression;
+using System.Net;
+using System.Net.Sockets;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -33,6 +36,9 @@ namespace _4Plug.Tests
             File.WriteAllText(SettingsFile, "CustomPath|" + Custom + "\r\nUninstalledPath|" + Disabled + "\r\n" + extraSettings);
             if (extraSettings == "")
                 File.WriteAllText(DontUpdate, "");
+            // Completed events of the program's workers and web clients come back through the
+            // message loop, as they do in the running program.
+            System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
         }
 
         /// <summary>
@@ -83,6 +89,60 @@ namespace _4Plug.Tests
         }
     }
 
+    /// <summary>
+    /// An HTTP server on this machine that serves Files by path and notes every request.
+    /// </summary>
+    public class Server : IDisposable
+    {
+        public readonly string Url;
+        public readonly Dictionary<string, byte[]> Files = new Dictionary<string, byte[]>();
+        public readonly List<string> Requests = new List<string>();
+        private HttpListener listener = new HttpListener();
+
+        public Server()
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            Url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
+            probe.Stop();
+            listener.Prefixes.Add(Url);
+            listener.Start();
+            listener.BeginGetContext(Serve, null);
+        }
+
+        private void Serve(IAsyncResult ar)
+        {
+            HttpListenerContext context;
+            try { context = listener.EndGetContext(ar); } catch { return; }
+            listener.BeginGetContext(Serve, null);
+            string path = context.Request.Url.AbsolutePath.TrimStart('/');
+            lock (Requests) Requests.Add(path);
+            byte[] body;
+            if (Files.TryGetValue(path, out body))
+                context.Response.OutputStream.Write(body, 0, body.Length);
+            else
+                context.Response.StatusCode = 404;
+            context.Response.Close();
+        }
+
+        public static byte[] Zip(params string[] files)
+        {
+            using (MemoryStream ms = new MemoryStream())
+            {
+                using (ZipArchive zip = new ZipArchive(ms, ZipArchiveMode.Create))
+                    for (int i = 0; i < files.Length; i += 2)
+                        using (StreamWriter w = new StreamWriter(zip.CreateEntry(files[i]).Open()))
+                            w.Write(files[i + 1]);
+                return ms.ToArray();
+            }
+        }
+
+        public void Dispose()
+        {
+            listener.Close();
+        }
+    }
+
     public static class UI
     {
         public static T Find<T>(Control parent, string name) where T : Control
@@ -92,7 +152,12 @@ namespace _4Plug.Tests
 
         public static object Field(object o, string name)
         {
-            return o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+            for (Type t = o.GetType(); ; t = t.BaseType)
+            {
+                FieldInfo field = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+                if (field != null)
+                    return field.GetValue(o);
+            }
         }
 
         /// <summary>
@@ -114,18 +179,23 @@ namespace _4Plug.Tests
         public static void Modal(Action action, Action<Form> answer)
         {
             List<Form> seen = new List<Form>();
+            Exception failed = null;
             EventHandler idle = (s, e) =>
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
                     if (f.Modal && !seen.Contains(f))
                     {
                         seen.Add(f);
-                        answer(f);
+                        // The program may swallow what the answer throws, so it is kept here.
+                        try { answer(f); }
+                        catch (Exception ex) { failed = failed ?? ex; f.Close(); }
                     }
             };
             Application.Idle += idle;
             try { action(); }
             finally { Application.Idle -= idle; }
+            if (failed != null)
+                throw failed;
         }
 
         /// <summary>
