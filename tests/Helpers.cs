@@ -125,6 +125,11 @@ namespace _4Plug.Tests
             context.Response.Close();
         }
 
+        public bool Asked(string path)
+        {
+            lock (Requests) return Requests.Contains(path);
+        }
+
         public static byte[] Zip(params string[] files)
         {
             using (MemoryStream ms = new MemoryStream())

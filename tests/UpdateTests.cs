@@ -68,7 +68,7 @@ namespace _4Plug.Tests
             {
                 server.Files["4plug.txt"] = Encoding.ASCII.GetBytes("1.035\n");
                 env.Open();
-                UI.WaitFor(() => { lock (server.Requests) return server.Requests.Contains("4plug.txt"); });
+                UI.WaitFor(() => server.Asked("4plug.txt"));
             }
         }
     }
