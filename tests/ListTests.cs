@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -33,6 +34,33 @@ namespace _4Plug.Tests
                 File.WriteAllText(Env.SettingsFile, "");
                 env.Form.Close();
                 Assert.Contains("CustomPath|" + env.Custom, File.ReadAllText(Env.SettingsFile));
+            }
+        }
+
+        [Fact]
+        public void PathDialog_RefusesAMissingFolder_ThenCreatesTheDisabledOneAndSavesBoth()
+        {
+            using (Env env = new Env())
+            using (CustomPathDialog dialog = new CustomPathDialog(null, null))
+            {
+                string custom = env.Root + "/tf/custom";
+                List<string> messages = new List<string>();
+                UI.Modal(() => dialog.ShowDialog(), f =>
+                {
+                    if (f != dialog)
+                    {
+                        UI.Press(f, "OK", messages);
+                        Directory.CreateDirectory(custom);
+                    }
+                    UI.Find<TextBox>(dialog, "txtCustom").Text = custom;
+                    UI.Find<Btn>(dialog, "btnOK").PerformClick();
+                });
+
+                Assert.Equal(new[] { "The selected custom path doesn't exist!" }, messages);
+                Assert.Equal(DialogResult.OK, dialog.DialogResult);
+                Assert.Equal(custom + "_/", dialog.Disabled);
+                Assert.True(Directory.Exists(dialog.Disabled));
+                Assert.Equal("CustomPath|" + custom + "/\r\nUninstalledPath|" + custom + "_/\r\n", File.ReadAllText(Env.SettingsFile));
             }
         }
     }
