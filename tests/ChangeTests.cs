@@ -8,11 +8,6 @@ namespace _4Plug.Tests
 {
     public class ChangeTests
     {
-        static void Refresh(Env env)
-        {
-            ((ToolStripSplitButton)env.Form.Controls.OfType<StatusStrip>().Single().Items["tsRefresh"]).PerformButtonClick();
-        }
-
         [Fact]
         public void ThumbnailClick_InstallsOneHudAtATime_AndMovesAVpkWithItsCompanion()
         {
@@ -66,7 +61,7 @@ namespace _4Plug.Tests
                 Assert.Equal(new[] { "my hud" }, Directory.GetDirectories(env.Custom).Select(Path.GetFileName));
                 Assert.Equal(new[] { "box.png", "box.vpk", "box_data.txt" }, Directory.GetFiles(env.Custom).Select(Path.GetFileName).OrderBy(n => n));
 
-                Refresh(env);
+                env.Menu("tsRefresh");
                 Assert.Equal(new[] { "# Huds", "my hud", "# VPKs", "box" }, env.Rows());
                 Assert.NotNull(env.Entry("box").picThumbnail.Image);
                 Assert.Equal("2.0", env.Entry("box").lblVersion.Text);
@@ -88,7 +83,7 @@ namespace _4Plug.Tests
                 Assert.Equal(new[] { "Do you really want to delete this item?" }, messages);
                 Assert.Equal(new[] { "# Hitsounds", "hs" }, env.Rows());
                 Assert.False(Directory.Exists(env.Disabled + "hud"));
-                Refresh(env);
+                env.Menu("tsRefresh");
                 Assert.Equal(new[] { "# Hitsounds", "hs" }, env.Rows());
             }
         }

@@ -66,6 +66,18 @@ namespace _4Plug.Tests
 
         public Control List { get { return Form.Controls.OfType<TableFlowControl>().Single(); } }
 
+        /// <summary>
+        /// Clicks an item of the main menu, or the Refresh button beside it.
+        /// </summary>
+        public void Menu(string item)
+        {
+            ToolStripItemCollection bar = Form.Controls.OfType<StatusStrip>().Single().Items;
+            if (item == "tsRefresh")
+                ((ToolStripSplitButton)bar[item]).PerformButtonClick();
+            else
+                ((ToolStripSplitButton)bar["tsMenu"]).DropDownItems[item].PerformClick();
+        }
+
         public HudBaseControl Entry(string name)
         {
             return List.Controls.OfType<HudBaseControl>().SingleOrDefault(c => c.GetPluginName() == name);

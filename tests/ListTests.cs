@@ -28,7 +28,7 @@ namespace _4Plug.Tests
                 Assert.False(env.Entry("hits").Installed);
 
                 Env.Plugin(env.Custom, "otherhud", "resource/clientscheme.res", "");
-                ((ToolStripSplitButton)env.Form.Controls.OfType<StatusStrip>().Single().Items["tsRefresh"]).PerformButtonClick();
+                env.Menu("tsRefresh");
                 Assert.Equal(new[] { "# Huds", "myhud", "otherhud" }, env.Rows().Take(3));
 
                 File.WriteAllText(Env.SettingsFile, "");

@@ -19,7 +19,7 @@ namespace _4Plug.Tests
                 string bat = Path.Combine(env.Root, "my.bat");
                 env.Open();
 
-                UI.Modal(() => env.Form.Controls.OfType<StatusStrip>().Single().Items.OfType<ToolStripSplitButton>().First().DropDownItems["tsShortcut"].PerformClick(), f =>
+                UI.Modal(() => env.Menu("tsShortcut"), f =>
                 {
                     if (f is CreateLinkForm)
                     {

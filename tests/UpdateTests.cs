@@ -42,7 +42,7 @@ namespace _4Plug.Tests
                 Env.Plugin(env.Disabled, "current", "resource/clientscheme.res", "", "data.txt", "version=1.1.0\n" + urls);
                 env.Open();
 
-                env.Form.Controls.OfType<StatusStrip>().Single().Items.OfType<ToolStripSplitButton>().First().DropDownItems["tsCheckUpdates"].PerformClick();
+                env.Menu("tsCheckUpdates");
                 UI.WaitFor(() => env.Entry("current").btnDownload.Text == "Up to date!" && env.Entry("hud").btnDownload.Text == "Install 1.1");
                 Assert.False(env.Entry("current").btnDownload.Enabled);
                 Assert.True(env.Entry("hud").btnDownload.Enabled);

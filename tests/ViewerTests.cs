@@ -59,7 +59,7 @@ namespace _4Plug.Tests
             {
                 env.Open();
                 List<string> seen = new List<string>();
-                UI.Modal(() => env.Form.Controls.OfType<StatusStrip>().Single().Items.OfType<ToolStripSplitButton>().First().DropDownItems["tsAbout"].PerformClick(), f =>
+                UI.Modal(() => env.Menu("tsAbout"), f =>
                 {
                     seen.Add(f.Controls.OfType<hSeparator>().Single().Text);
                     Assert.NotNull(f.Controls.OfType<PictureBox>().Single().Image);
