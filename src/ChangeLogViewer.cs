@@ -12,16 +12,22 @@ namespace _4Plug
     {
         private System.ComponentModel.IContainer components = null;
         private RichTextBox txtContent;
+        private string path;
 
         public ChangeLogViewer(string title, string path)
         {
             InitializeComponent();
             this.Text = title;
+            this.path = path;
+        }
 
-            if (path.EndsWith(".rtf", StringComparison.OrdinalIgnoreCase))
-                this.txtContent.LoadFile(path, RichTextBoxStreamType.RichText);
+        protected override void OnLoad(EventArgs e)
+        {
+            if (this.path.EndsWith(".rtf", StringComparison.OrdinalIgnoreCase))
+                this.txtContent.LoadFile(this.path, RichTextBoxStreamType.RichText);
             else
-                this.txtContent.Text = File.ReadAllText(path);
+                this.txtContent.Text = File.ReadAllText(this.path);
+            base.OnLoad(e);
         }
 
         protected override void Dispose(bool disposing)

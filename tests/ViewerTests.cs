@@ -14,12 +14,12 @@ namespace _4Plug.Tests
         {
             using (Env env = new Env())
             {
-                Env.Plugin(env.Custom, "hud", "resource/clientscheme.res", "", "readme.txt", "read me", "faq.rtf", @"{\rtf1\ansi Ask \b bold\b0  things}", "changelog.txt", "v2: more");
+                Env.Plugin(env.Custom, "hud", "resource/clientscheme.res", "", "readme.txt", "read me", "faq.rtf", @"{\rtf1\ansi {\b FAQ} question one\par}", "changelog.txt", "v2: more");
                 env.Open();
                 HudBaseControl hud = env.Entry("hud");
 
                 List<string> shown = new List<string>();
-                foreach (string button in new[] { "btnInfo", "btnFaq", "btnChangelog" })
+                foreach (string button in new[] { "btnInfo", "btnFaq", "btnChangelog", "btnFaq" })
                 {
                     Assert.True(UI.Find<ImageButton>(hud, button).Visible);
                     UI.Modal(() => UI.Click(UI.Find<ImageButton>(hud, button)), f =>
@@ -29,7 +29,7 @@ namespace _4Plug.Tests
                     });
                 }
 
-                Assert.Equal(new[] { "hud - readme.txt: read me", "hud - faq.rtf: Ask bold things", "hud - changelog.txt: v2: more" }, shown);
+                Assert.Equal(new[] { "hud - readme.txt: read me", "hud - faq.rtf: FAQ question one", "hud - changelog.txt: v2: more", "hud - faq.rtf: FAQ question one" }, shown);
             }
         }
 
