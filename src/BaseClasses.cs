@@ -63,6 +63,13 @@ namespace _4Plug
             animTimer.Interval = 33;
             animTimer.Tick += new EventHandler(animTimer_Tick);
         }
+        protected override void Dispose(bool disposing)
+        {
+            // The timer would go on ticking on a disposed button.
+            if (disposing)
+                animTimer.Dispose();
+            base.Dispose(disposing);
+        }
         void animTimer_Tick(object sender, EventArgs e)
         {
             progress += 2;
@@ -77,13 +84,15 @@ namespace _4Plug
         {
             base.OnPaint(e);
             if (!progressing || DrawBoth)
-                e.Graphics.FillRectangle(new SolidBrush(Color.FromArgb(63, 32, 255, 32)), 2, 2, (Size.Width - 4) * percent / 100, Size.Height - 4);
+                using (SolidBrush bar = new SolidBrush(Color.FromArgb(63, 32, 255, 32)))
+                    e.Graphics.FillRectangle(bar, 2, 2, (Size.Width - 4) * percent / 100, Size.Height - 4);
             if (progressing || DrawBoth)
             {
                 // The brush rectangle starts one pixel left of the filled rectangle so the
                 // transparent edge of the gradient lines up with the fill.
                 System.Drawing.Drawing2D.LinearGradientBrush lgb = new System.Drawing.Drawing2D.LinearGradientBrush(new System.Drawing.Rectangle((Size.Width - 4) * progress / 100 - 21, 2, 40, Size.Height - 4), Color.FromArgb(0, 32, 255, 32), Color.FromArgb(63, 32, 255, 32), 0f);
                 e.Graphics.FillRectangle(lgb, (Size.Width - 4) * progress / 100 - 20, 2, 40, Size.Height - 4);
+                lgb.Dispose();
             }
         }
     }

@@ -66,6 +66,7 @@ namespace _4Plug
 
                 lgb.InterpolationColors = cblend;
                 e.Graphics.FillRectangle(lgb, 2, 2, Width - 4, Height - 4);
+                lgb.Dispose();
             }
 
             // and the border
@@ -81,6 +82,7 @@ namespace _4Plug
             e.Graphics.FillRectangle(bBackground, 0, Height - 1, 1, 1);
             e.Graphics.FillRectangle(bBackground, Width - 1, 0, 1, 1);
             e.Graphics.FillRectangle(bBackground, Width - 1, Height - 1, 1, 1);
+            bBackground.Dispose();
 
             // draw the caption
             if (Image != null) e.Graphics.DrawImage(Image, 5, 4);
@@ -90,7 +92,8 @@ namespace _4Plug
                 // starts at x 17.
                 int width =(int) e.Graphics.MeasureString(Text, Font).Width;
                 // Center the captopn
-                e.Graphics.DrawString(Text, Font, new SolidBrush(ForeColor), Centered ? (Width /2) - (width / 2) : 2, (Height / 2) - (Font.Height / 2));
+                using (SolidBrush bText = new SolidBrush(ForeColor))
+                    e.Graphics.DrawString(Text, Font, bText, Centered ? (Width /2) - (width / 2) : 2, (Height / 2) - (Font.Height / 2));
             }
 
             // This must stay last. The BackColor overlay at alpha 180 fades everything drawn above
@@ -98,7 +101,8 @@ namespace _4Plug
             if (!Enabled)
             {
                 // Make the button transparent
-                e.Graphics.FillRectangle(new SolidBrush(Color.FromArgb(180, BackColor)), ClientRectangle);
+                using (SolidBrush bFade = new SolidBrush(Color.FromArgb(180, BackColor)))
+                    e.Graphics.FillRectangle(bFade, ClientRectangle);
             }
         }
 

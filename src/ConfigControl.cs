@@ -20,8 +20,10 @@ namespace _4Plug
 
             if (File.Exists(path + "thumbnail40.png"))
                 using (Stream s = new FileStream(path + "thumbnail40.png", FileMode.Open))
+                using (Image loaded = Image.FromStream(s))
                 {
-                    this.picThumbnail.Image = Image.FromStream(s);
+                    // A copy, since an image from FromStream needs its stream kept open.
+                    this.picThumbnail.Image = new Bitmap(loaded);
                 }
             // Text from data.txt is passed to ProcessInfo for this control.
             if (File.Exists(path + "data.txt")) ProcessInfo(File.ReadAllText(path + "data.txt"));

@@ -14,6 +14,7 @@ namespace _4Plug
         {
             InitializeComponent();
             CreateLinkForm.items = items;
+            chkLaunchTf2.Checked = launchTF2;
             // The designer adds the .url tab first, so removing index 0 leaves only the batch-file
             // tab.
             tabControl.TabPages.RemoveAt(0);
@@ -106,7 +107,7 @@ namespace _4Plug
         {
             ConditionType = conditionType;
             Condition = condition;
-            Lines = (List<string>)lines;
+            Lines = new List<string>(lines);
         }
     }
 }

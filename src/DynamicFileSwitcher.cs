@@ -31,8 +31,9 @@ namespace _4Plug
         public DynamicFileSwitcher(string SettingsName, string _default, string file, string gtext, bool thumbnail)
         {
             InitializeComponent();
-            // The extension keeps its dot, e.g. "C:\g\hud.res" gives ".res".
-            if (file.Contains("."))
+            // The extension keeps its dot, e.g. "C:\g\hud.res" gives ".res"; a dot in a folder name
+            // doesn't count.
+            if (Path.GetFileName(file).Contains("."))
                 extension = file.Substring(file.LastIndexOf('.'));
             else extension = "";
 
@@ -55,7 +56,7 @@ namespace _4Plug
             DirectoryInfo dir = new DirectoryInfo(path);
 
             // "C:\g\hud.res" gives "C:\g\hud - ", so "C:\g\hud - dark.res" is listed as "dark".
-            fileNameWithMinus = file.Remove(file.LastIndexOf('.')) + " - ";
+            fileNameWithMinus = file.Substring(0, file.Length - extension.Length) + " - ";
             fileNameOriginal = file;
             string file2;
             foreach (FileInfo f in dir.GetFiles())
@@ -63,11 +64,10 @@ namespace _4Plug
                 file2 = f.FullName;
                 if (file2.StartsWith(fileNameWithMinus) && file2.EndsWith(extension))
                 {
-                    // Drops the folder and the extension, then everything up to the first " - ",
-                    // so "hud - a - b.res" lists as "a - b".
-                    file2 = file2.Substring(file2.LastIndexOf(Path.DirectorySeparatorChar));
-                    file2 = file2.Remove(file2.LastIndexOf('.'));
-                    file2 = file2.Substring(file2.IndexOf(" - ") + 3);
+                    // Drops the file's own name with its " - " and the extension, so "hud - a - b.res"
+                    // lists as "a - b", and "my - hud - a.res" beside "my - hud.res" as "a".
+                    file2 = file2.Substring(fileNameWithMinus.Length);
+                    file2 = file2.Substring(0, file2.Length - extension.Length);
                     comb.Items.Add(file2);
                 }
             }
@@ -151,7 +151,12 @@ namespace _4Plug
                                 // FromStream needs its stream kept open. This way the file can be
                                 // closed. Load errors are ignored and the previous picture stays.
                                 using (Image loaded = Image.FromStream(s))
+                                {
+                                    Image previous = pictureBox.Image;
                                     pictureBox.Image = new Bitmap(loaded);
+                                    if (previous != null)
+                                        previous.Dispose();
+                                }
                             }
                             catch { }
                     }

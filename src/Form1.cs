@@ -375,11 +375,11 @@ namespace _4Plug
             #region Sort and add in flowContainer.Controls
 
             int i;
-            // FlowControl children are kept and everything else is removed, counting down so
-            // removal does not shift the entries still to check.
+            // FlowControl children are kept and everything else is disposed, which takes it out of
+            // the list, counting down so removal does not shift the entries still to check.
             for (i = flowContainer.Controls.Count - 1; i > -1; i--)
                 if (!(flowContainer.Controls[i] is FlowControl))
-                    flowContainer.Controls.RemoveAt(i);
+                    flowContainer.Controls[i].Dispose();
 
             #region Huds
 
@@ -523,7 +523,8 @@ namespace _4Plug
 
                         if (file.StartsWith(((VPKControl)sender).FileNoExt.ToLower() + "_") || file.StartsWith(((VPKControl)sender).FileNoExt.ToLower() + ".") || file.StartsWith(((VPKControl)sender).FileNoExt.ToLower() + ".vpk")) {
                             try {
-                                File.Move(((e.Action == PluginAction.Uninstall) ? TF2CustomPath : TF2UninstalledPath) + file, ((e.Action == PluginAction.Uninstall) ? TF2UninstalledPath : TF2CustomPath) + file);
+                                // file is lowercased for the comparison only; the move keeps the name's case.
+                                File.Move(str, ((e.Action == PluginAction.Uninstall) ? TF2UninstalledPath : TF2CustomPath) + Path.GetFileName(str));
                             }
                             catch (Exception ex) {
                                 MessageBox.Show(ex.Message, "4Plug - Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -620,7 +621,7 @@ namespace _4Plug
                         // renaming "a" to "b" turns "a_000.vpk" into "b_000.vpk".
                         if (fileStr.StartsWith(file + "_") || fileStr.StartsWith(file + ".")) {
                             try {
-                                File.Move(fileString, (((VPKControl)sender).Installed ? TF2CustomPath : TF2UninstalledPath) + e.Path + fileStr.Substring(file.Length));
+                                File.Move(fileString, (((VPKControl)sender).Installed ? TF2CustomPath : TF2UninstalledPath) + e.Path + Path.GetFileName(fileString).Substring(file.Length));
                             }
                             catch (Exception ex) {
                                 MessageBox.Show(ex.Message, "4Plug - Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -721,19 +722,20 @@ namespace _4Plug
                     }
 
                     foreach (string fileString in Directory.GetFiles(newPath)) {
-                        if (fileString.EndsWith(".vpk")) newControl = new VPKControl(fileString, true);
+                        if (fileString.EndsWith(".vpk")) newControl = new VPKControl(fileString, installed);
                     }
-                }
 
-                // If the move failed newControl is still null here and is passed on as is.
-                AddHudControl(newControl, true);
+                    // Only a folder that was moved gets an entry; a failed move was reported above.
+                    AddHudControl(newControl, true);
+                }
             }
         }
 
         public void InstallZip(string path, params string[] destPath)
         {
+            ZipStorer zip = null;
             try {
-                ZipStorer zip = ZipStorer.Open(path, FileAccess.Read);
+                zip = ZipStorer.Open(path, FileAccess.Read);
                 List<ZipStorer.ZipFileEntry> dir = zip.ReadCentralDir();
 
                 #region Is TF2 Stuff Zipped?
@@ -842,6 +844,8 @@ namespace _4Plug
                 #endregion
             }
             catch (Exception ex) {
+                if (zip != null)
+                    zip.Close();
                 MessageBox.Show(ex.Message, "Error while installing");
             }
         }
@@ -1173,12 +1177,14 @@ namespace _4Plug
                 }
             }
 
-            new CreateLinkForm(ctrls.ToArray(), false).ShowDialog();
+            using (CreateLinkForm form = new CreateLinkForm(ctrls.ToArray(), false))
+                form.ShowDialog();
         }
 
         private void tsAbout_Click(object sender, EventArgs e)
         {
-            new AboutForm().ShowDialog();
+            using (AboutForm form = new AboutForm())
+                form.ShowDialog();
         }
 
         #endregion

@@ -124,8 +124,10 @@ namespace _4Plug
             if (File.Exists(path + "thumbnail40.png"))
             {
                 using (Stream s = new FileStream(path + "thumbnail40.png", FileMode.Open))
+                using (Image loaded = Image.FromStream(s))
                 {
-                    this.picThumbnail.Image = Image.FromStream(s);
+                    // A copy, since an image from FromStream needs its stream kept open.
+                    this.picThumbnail.Image = new Bitmap(loaded);
                 }
             }
             if (File.Exists(path + "data.txt"))
@@ -214,13 +216,18 @@ namespace _4Plug
             if (installed)
             {
 
-                e.Graphics.DrawRectangle(new Pen(Color.FromArgb(80, Color.DarkGreen)), 0, 0, this.Width - 1, this.Height - 1);
-                e.Graphics.FillRectangle(new SolidBrush(Color.FromArgb(15, Color.DarkGreen)), 1, 1, 2, this.Height - 2);
-                e.Graphics.FillRectangle(new SolidBrush(Color.FromArgb(15, Color.DarkGreen)), this.Width - 3, 1, 2, this.Height - 2);
+                using (Pen pen = new Pen(Color.FromArgb(80, Color.DarkGreen)))
+                    e.Graphics.DrawRectangle(pen, 0, 0, this.Width - 1, this.Height - 1);
+                using (SolidBrush brush = new SolidBrush(Color.FromArgb(15, Color.DarkGreen)))
+                {
+                    e.Graphics.FillRectangle(brush, 1, 1, 2, this.Height - 2);
+                    e.Graphics.FillRectangle(brush, this.Width - 3, 1, 2, this.Height - 2);
+                }
             }
             else
             {
-                e.Graphics.DrawRectangle(new Pen(Color.FromArgb(210, 210, 210)), 0, 0, this.Width - 1, this.Height - 1);
+                using (Pen pen = new Pen(Color.FromArgb(210, 210, 210)))
+                    e.Graphics.DrawRectangle(pen, 0, 0, this.Width - 1, this.Height - 1);
             }
         }
         #endregion
@@ -317,7 +324,15 @@ namespace _4Plug
         }
         public virtual void FinishUpdate()
         {
-            this.Controls.Clear();
+            // init subscribes these again, and the children are made anew.
+            this.chkWorker.DoWork -= new DoWorkEventHandler(chkWorker_DoWork);
+            this.chkWorker.RunWorkerCompleted -= new RunWorkerCompletedEventHandler(chkWorker_RunWorkerCompleted);
+            this.dlClient.DownloadDataCompleted -= new DownloadDataCompletedEventHandler(dlClient_DownloadDataCompleted);
+            this.dlClient.DownloadProgressChanged -= new DownloadProgressChangedEventHandler(dlClient_DownloadProgressChanged);
+            if (this.picThumbnail.Image != null)
+                this.picThumbnail.Image.Dispose();
+            while (this.Controls.Count > 0)
+                this.Controls[0].Dispose();
 
             this.OInitDefault(this.Path, this.Installed);
             this.btnDownload.Text = "updated";
@@ -349,7 +364,12 @@ namespace _4Plug
         void chkWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             btnDownload.Progressing = false;
-            if ((this.UpdateVersion == this.Version) || (((bool)e.Result) == false))
+            // A failed download of the version file has no Result to read.
+            if (e.Error != null)
+            {
+                this.btnDownload.Text = "Error";
+            }
+            else if ((this.UpdateVersion == this.Version) || (((bool)e.Result) == false))
             {
                 this.btnDownload.Text = "Up to date!";
             }
@@ -365,6 +385,14 @@ namespace _4Plug
         }
         void dlClient_DownloadDataCompleted(object sender, DownloadDataCompletedEventArgs e)
         {
+            // A failed or cancelled download has no Result; the button is offered again.
+            if (e.Error != null || e.Cancelled)
+            {
+                this.btnDownload.Enabled = true;
+                if (e.Error != null)
+                    MessageBox.Show(e.Error.Message, "4Plug - Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
             string pkg = this.getValidFileName(Path, "package", ".zip");
             File.WriteAllBytes(pkg, e.Result);
             if (this.Changing != null)

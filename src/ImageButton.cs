@@ -88,7 +88,8 @@ namespace _4Plug
                 else
                 {
                     // Image must be a Bitmap or this cast throws. The hover version is rebuilt
-                    // from a clone on every paint, so the source image is never changed.
+                    // from a clone on every paint, so the source image is never changed, and the
+                    // clone is disposed once drawn.
                     Bitmap bitmapL = (Bitmap)Image;
                     Bitmap bitmap = (Bitmap)bitmapL.Clone();
                     Color pixel;
@@ -107,12 +108,14 @@ namespace _4Plug
                         }
                     }
                     e.Graphics.DrawImageUnscaled(bitmap, 0, 0);
+                    bitmap.Dispose();
                 }
             }
 
             // When disabled, a wash of the control colour with alpha 210 covers the whole control.
             if (!this.Enabled)
-                e.Graphics.FillRectangle(new SolidBrush(Color.FromArgb(210, SystemColors.Control)), this.ClientRectangle);
+                using (SolidBrush wash = new SolidBrush(Color.FromArgb(210, SystemColors.Control)))
+                    e.Graphics.FillRectangle(wash, this.ClientRectangle);
         }
 
         private byte[] CreateGammaArray(double color)

@@ -17,6 +17,7 @@ internal class OpenFolderDialog : IDisposable
 	{
 		FolderBrowserDialog dialog = new FolderBrowserDialog();
 		dialog.RootFolder = Environment.SpecialFolder.MyComputer;
+		dialog.SelectedPath = this.InitialFolder ?? this.DefaultFolder ?? "";
 		// Owner is not passed on, so the dialog is shown without that owner window.
 		DialogResult result = dialog.ShowDialog();
 		this.Folder = dialog.SelectedPath;

@@ -38,9 +38,9 @@ namespace _4Plug
         {
             try
             {
-                // The "Select," argument makes Explorer open the parent folder with this item
+                // The "/select," argument makes Explorer open the parent folder with this item
                 // highlighted; failures to start are ignored.
-                Process.Start("Explorer.exe", "Select," + path);
+                Process.Start("Explorer.exe", "/select,\"" + path + "\"");
             }
             catch { }
         }

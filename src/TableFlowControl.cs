@@ -73,7 +73,8 @@ namespace _4Plug
                         Child.Location = new Point(bounds.X + Child.Margin.Left, y + Child.Margin.Top);
                     }
 
-                    RowHeight = Child.Margin.Top + Child.Height + Child.Margin.Bottom;
+                    // A separator has already moved y past itself.
+                    RowHeight = (Child is hSeparator) ? 0 : Child.Margin.Top + Child.Height + Child.Margin.Bottom;
                 }
             }
             // False tells the parent that no further layout pass is needed.

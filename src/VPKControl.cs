@@ -29,8 +29,10 @@ namespace _4Plug
 
             if (File.Exists(parent + FileNoExt + ".png"))
                 using (Stream s = new FileStream(parent + FileNoExt + ".png", FileMode.Open))
+                using (Image loaded = Image.FromStream(s))
                 {
-                    this.picThumbnail.Image = Image.FromStream(s);
+                    // A copy, since an image from FromStream needs its stream kept open.
+                    this.picThumbnail.Image = new Bitmap(loaded);
                 }
             if (File.Exists(parent + FileNoExt + "_data.txt")) ProcessInfo(File.ReadAllText(parent + FileNoExt + "_data.txt"));
             if (File.Exists(parent + FileNoExt + "_changelog.rtf")) lblVersion.Url = parent + FileNoExt + "_changelog.rtf";

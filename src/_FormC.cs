@@ -18,14 +18,14 @@ namespace _4Plug
             {
                 case true:
                     {
-                        // If the first characters match and a's second character is '?', the two
-                        // count as equal. Otherwise, if b's is '?', a sorts after b. For example,
+                        // If the first characters match, a second character '?' sorts first: both
+                        // '?' count as equal, only a's gives -1, only b's gives 1. For example,
                         // "Abc" vs "A?x" gives 1.
                         switch (a.Text[1])
                         {
                             case '?':
                                 {
-                                    return 0;
+                                    return b.Text[1] == '?' ? 0 : -1;
                                 }
                         }
 
@@ -50,7 +50,8 @@ namespace _4Plug
         protected override void OnPaint(PaintEventArgs e)
         {
             // Draws along the top edge across the full width.
-            e.Graphics.DrawLine(new Pen(Color), 0, 0, Width, 0);
+            using (Pen pen = new Pen(Color))
+                e.Graphics.DrawLine(pen, 0, 0, Width, 0);
         }
     }
 
@@ -60,7 +61,8 @@ namespace _4Plug
 
         protected override void OnPaint(PaintEventArgs e)
         {
-            e.Graphics.DrawLine(new Pen(Color), 0, 0, 0, Height);
+            using (Pen pen = new Pen(Color))
+                e.Graphics.DrawLine(pen, 0, 0, 0, Height);
         }
 
     }
@@ -116,6 +118,8 @@ namespace _4Plug
             set
             {
                 color = value;
+                if (ForeBrush != null)
+                    ForeBrush.Dispose();
                 // OnPaint uses ForeBrush, so Color must be set before the first paint. Both
                 // constructors set it.
                 ForeBrush = new SolidBrush(Color);
@@ -146,12 +150,17 @@ namespace _4Plug
             // Measures with the same 23px Segoe UI font used to draw. Text starts at x=16, the
             // left stroke spans 0–16, and the right stroke starts after the text plus RightOffset.
             // With measure 100 and RightOffset 0, the right stroke runs 116–132.
-            int measure = (int)e.Graphics.MeasureString(this.Text, new Font(new FontFamily("Segoe UI"), 23, GraphicsUnit.Pixel)).Width;
-            e.Graphics.SmoothingMode = SmoothingMode.AntiAlias;
-            e.Graphics.DrawString(this.Text, new Font(new FontFamily("Segoe UI"), 23, GraphicsUnit.Pixel), ForeBrush, 16, 0);
-            e.Graphics.SmoothingMode = SmoothingMode.None;
-            e.Graphics.DrawLine(new System.Drawing.Pen(Color.FromArgb(255, color), 2), 0, 17, 16, 17);
-            e.Graphics.DrawLine(new System.Drawing.Pen(Color.FromArgb(255, color), 2), 16 + measure + RightOffset, 17, 32 + measure + RightOffset, 17);
+            using (FontFamily family = new FontFamily("Segoe UI"))
+            using (Font font = new Font(family, 23, GraphicsUnit.Pixel))
+            using (Pen pen = new System.Drawing.Pen(Color.FromArgb(255, color), 2))
+            {
+                int measure = (int)e.Graphics.MeasureString(this.Text, font).Width;
+                e.Graphics.SmoothingMode = SmoothingMode.AntiAlias;
+                e.Graphics.DrawString(this.Text, font, ForeBrush, 16, 0);
+                e.Graphics.SmoothingMode = SmoothingMode.None;
+                e.Graphics.DrawLine(pen, 0, 17, 16, 17);
+                e.Graphics.DrawLine(pen, 16 + measure + RightOffset, 17, 32 + measure + RightOffset, 17);
+            }
         }
     }
 

@@ -29,6 +29,15 @@ namespace _4Plug.Tests
                 UI.Click(env.Entry("pack").picThumbnail);
                 Assert.False(env.Entry("pack").Installed);
                 Assert.True(File.Exists(env.Disabled + "pack.vpk") && File.Exists(env.Disabled + "pack.png"));
+
+                // Companions are moved under their own names, whatever their case.
+                File.WriteAllText(env.Disabled + "Big.vpk", "");
+                File.WriteAllText(env.Disabled + "Big_data.txt", "");
+                env.Menu("tsRefresh");
+                List<string> messages = new List<string>();
+                UI.Modal(() => UI.Click(env.Entry("Big").picThumbnail), f => UI.Press(f, "OK", messages));
+                Assert.Empty(messages);
+                Assert.Equal(new[] { "Big.vpk", "Big_data.txt" }, Directory.GetFiles(env.Custom).Select(Path.GetFileName).OrderBy(n => n, System.StringComparer.Ordinal));
             }
         }
 
@@ -49,6 +58,7 @@ namespace _4Plug.Tests
                 Env.Plugin(env.Custom, "hud", "resource/clientscheme.res", "");
                 File.WriteAllText(env.Custom + "pack.vpk", "");
                 File.WriteAllText(env.Custom + "pack_data.txt", "version=2.0\n");
+                File.WriteAllText(env.Custom + "pack_Notes.txt", "");
                 new System.Drawing.Bitmap(4, 4).Save(env.Custom + "pack.png");
                 env.Open();
 
@@ -59,7 +69,7 @@ namespace _4Plug.Tests
 
                 Assert.Equal(new[] { "The name contains an invalid directory character!" }, messages);
                 Assert.Equal(new[] { "my hud" }, Directory.GetDirectories(env.Custom).Select(Path.GetFileName));
-                Assert.Equal(new[] { "box.png", "box.vpk", "box_data.txt" }, Directory.GetFiles(env.Custom).Select(Path.GetFileName).OrderBy(n => n));
+                Assert.Equal(new[] { "box.png", "box.vpk", "box_Notes.txt", "box_data.txt" }, Directory.GetFiles(env.Custom).Select(Path.GetFileName).OrderBy(n => n, System.StringComparer.Ordinal));
 
                 env.Menu("tsRefresh");
                 Assert.Equal(new[] { "# Huds", "my hud", "# VPKs", "box" }, env.Rows());

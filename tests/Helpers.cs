@@ -208,9 +208,13 @@ namespace _4Plug.Tests
                         catch (Exception ex) { failed = failed ?? ex; f.Close(); }
                     }
             };
+            // A window opened inside DoEvents gets no Idle under Mono, but timer ticks still come.
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += idle;
+            timer.Start();
             Application.Idle += idle;
             try { action(); }
-            finally { Application.Idle -= idle; }
+            finally { Application.Idle -= idle; timer.Dispose(); }
             if (failed != null)
                 throw failed;
         }

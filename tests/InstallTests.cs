@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using Xunit;
 
@@ -40,6 +41,19 @@ namespace _4Plug.Tests
                 Assert.False(Directory.Exists(dropped));
                 Assert.Equal("new", File.ReadAllText(Path.Combine(env.Disabled, "hs - Copy (1)", "sound", "ui", "hitsound.wav")));
                 Assert.Equal(new[] { "# Hitsounds", "hs", "hs - Copy (1)", "hs - Copy" }, env.Rows());
+
+                // A folder with a vpk lands disabled too.
+                env.Form.InstallFolder(Env.Plugin(env.Root, "vpks", "thing.vpk", ""));
+                Assert.False(env.Entry("thing").Installed);
+
+                // A folder on another file system can't be moved there: the move is reported and
+                // nothing is listed.
+                string other = Env.Plugin("/dev/shm", "4plug-" + System.Guid.NewGuid().ToString("N"), "sound/ui/hitsound.wav", "");
+                List<string> messages = new List<string>();
+                UI.Modal(() => env.Form.InstallFolder(other), f => UI.Press(f, "OK", messages));
+                Directory.Delete(other, true);
+                Assert.Single(messages);
+                Assert.Equal(new[] { "# VPKs", "thing", "# Hitsounds", "hs", "hs - Copy (1)", "hs - Copy" }, env.Rows());
             }
         }
 

@@ -38,6 +38,16 @@ namespace _4Plug.Tests
         }
 
         [Fact]
+        public void SettingsFile_ABareNameIsAFlag_AlsoWhenItIsLoadedAgain()
+        {
+            TaldaVan.Settings settings = new TaldaVan.Settings();
+            settings.load("flag\r\nCustomPath|a|b");
+            settings.load("flag\r\nCustomPath|a|b");
+            Assert.Equal("flag|true\r\nCustomPath|a|b\r\n", settings.GetData());
+            Assert.True(settings.GetBool("flag"));
+        }
+
+        [Fact]
         public void PathDialog_RefusesAMissingFolder_ThenCreatesTheDisabledOneAndSavesBoth()
         {
             using (Env env = new Env())

@@ -79,8 +79,11 @@ namespace _4Plug.Tests
         public void SettingsData_LinesThatDontFitAreSkipped_NamelessControlsAreNotStored()
         {
             string hud = Env.Plugin(Path.GetTempPath(), "4plug-" + System.Guid.NewGuid().ToString("N"),
-                "resource/hud - a.res", "a", "resource/hud - a.jpg", "", "resource/hud.res", "");
+                "resource/hud - a.res", "a", "resource/hud - a.jpg", "", "resource/hud.res", "",
+                "cfg/hudcfg", "", "cfg/hudcfg - dark", "dark", "resource/my - font.res", "", "resource/my - font - big.res", "big");
             string data = "file|theme|a|resource/hud.res|Theme|thumbnail\n" +
+                "file|cfg|dark|cfg/hudcfg|No extension\n" +
+                "file|font|big|resource/my - font.res|Dashed name\n" +
                 "file|gone|a|missing/hud.res|Missing folder\n" +
                 "combobox|size|a|g|No items\n" +
                 "checkbox|short|true\n" +
@@ -91,12 +94,16 @@ namespace _4Plug.Tests
             {
                 viewer.Show();
                 Control[] c = UI.Find<VerticalFlowControl>(viewer, "flowContainer").Controls.Cast<Control>().ToArray();
-                Assert.Equal(new[] { typeof(DynamicFileSwitcher), typeof(GlobalSettingCheckBox) }, c.Select(x => x.GetType()));
+                Assert.Equal(new[] { typeof(DynamicFileSwitcher), typeof(DynamicFileSwitcher), typeof(DynamicFileSwitcher), typeof(GlobalSettingCheckBox) }, c.Select(x => x.GetType()));
                 Assert.True(Inner<PictureBox>(c[0], "pictureBox").Visible);
                 Assert.Equal(new object[] { "a" }, Inner<ComboBox>(c[0], "comb").Items.Cast<object>());
+                Assert.Equal(new object[] { "dark" }, Inner<ComboBox>(c[1], "comb").Items.Cast<object>());
+                Assert.Equal(new object[] { "big" }, Inner<ComboBox>(c[2], "comb").Items.Cast<object>());
 
                 UI.Find<Btn>(viewer, "btnApply").PerformClick();
-                Assert.Equal("theme|a\r\nglobal|True\r\n", Read(hud, "settings.settings"));
+                Assert.Equal("theme|a\r\ncfg|dark\r\nfont|big\r\nglobal|True\r\n", Read(hud, "settings.settings"));
+                Assert.Equal("dark", Read(hud, "cfg/hudcfg"));
+                Assert.Equal("big", Read(hud, "resource/my - font.res"));
             }
             Directory.Delete(hud, true);
         }

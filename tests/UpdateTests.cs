@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -57,6 +58,28 @@ namespace _4Plug.Tests
                 Assert.Equal("a|b", File.ReadAllText(Path.Combine(hud, "settings.settings")));
                 Assert.Equal(new[] { "hud" }, Directory.GetDirectories(env.Custom).Select(Path.GetFileName));
                 Assert.Empty(Directory.GetFiles(hud, "*.zip"));
+            }
+        }
+
+        [Fact]
+        public void CheckPluginUpdates_AFailedCheckShowsError_AFailedDownloadIsReportedAndOfferedAgain()
+        {
+            using (Server server = new Server())
+            using (Env env = new Env())
+            {
+                server.Files["ver.txt"] = Encoding.ASCII.GetBytes("1.1\n");
+                Env.Plugin(env.Custom, "gone", "resource/clientscheme.res", "", "data.txt", "version=1.0\nversion_url=" + server.Url + "none.txt\nupdate_url=" + server.Url + "none.zip\n");
+                Env.Plugin(env.Disabled, "hud", "resource/clientscheme.res", "", "data.txt", "version=1.0\nversion_url=" + server.Url + "ver.txt\nupdate_url=" + server.Url + "none.zip\n");
+                env.Open();
+
+                env.Menu("tsCheckUpdates");
+                UI.WaitFor(() => env.Entry("gone").btnDownload.Text == "Error" && env.Entry("hud").btnDownload.Text == "Install 1.1");
+
+                List<string> messages = new List<string>();
+                UI.Modal(() => { env.Entry("hud").btnDownload.PerformClick(); UI.WaitFor(() => messages.Count == 1); }, f => UI.Press(f, "OK", messages));
+                Assert.Contains("404", messages[0]);
+                Assert.True(env.Entry("hud").btnDownload.Enabled);
+                Assert.Equal("Install 1.1", env.Entry("hud").btnDownload.Text);
             }
         }
 

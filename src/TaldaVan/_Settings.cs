@@ -53,10 +53,11 @@ namespace TaldaVan
                     {
                         exists = true;
                         // An existing name raises SettingChanged only when its value actually
-                        // differs.
-                        if (b.value != a.Split(new char[] { '|' }, 2)[1])
+                        // differs; a bare name is the flag value "true", as below.
+                        string value = a.Contains("|") ? a.Split(new char[] { '|' }, 2)[1] : "true";
+                        if (b.value != value)
                         {
-                            b.value = a.Split(new char[] { '|' }, 2)[1];
+                            b.value = value;
                             if (SettingChanged != null)
                                 SettingChanged(this, new SettingsEventArgs(b.name, b.value));
                         }
