@@ -25,7 +25,7 @@ namespace _4Plug
         private bool thumbnail;
 
         public string SettingsName { get; set; }
-        public bool SupporttaldaVan { get; set; }
+        public bool SupportTaldaVan { get; set; }
 
         public DynamicFileSwitcher(string SettingsName, string _default, string file, string gtext) : this(SettingsName, _default, file, gtext, false) { }
         public DynamicFileSwitcher(string SettingsName, string _default, string file, string gtext, bool thumbnail)
@@ -43,10 +43,10 @@ namespace _4Plug
                 pictureBox.Visible = true;
 
             if (string.IsNullOrEmpty(SettingsName))
-                SupporttaldaVan = false;
+                SupportTaldaVan = false;
             else
             {
-                SupporttaldaVan = true;
+                SupportTaldaVan = true;
                 this.SettingsName = SettingsName;
             }
 

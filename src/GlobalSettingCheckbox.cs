@@ -8,7 +8,7 @@ namespace _4Plug
     {
         string _default;
         string globalSettingsName;
-        public bool SupporttaldaVan { get; set; }
+        public bool SupportTaldaVan { get; set; }
         public string SettingsName { get; set; }
 
         public GlobalSettingCheckBox(string settingsName, string _default, string globalSettingsName, string groupBoxText, string checkBoxText)
@@ -16,8 +16,8 @@ namespace _4Plug
             InitializeComponent();
             this._default = _default;
             SettingsName = settingsName;
-            // Only a non-empty settingsName enables SupporttaldaVan.
-            SupporttaldaVan = string.IsNullOrEmpty(settingsName) ? false : true;
+            // Only a non-empty settingsName enables SupportTaldaVan.
+            SupportTaldaVan = string.IsNullOrEmpty(settingsName) ? false : true;
             this.globalSettingsName = globalSettingsName;
             groupBox1.Text = groupBoxText;
             chk.Text = checkBoxText;

@@ -7,7 +7,7 @@ namespace _4Plug
 {
     /// <summary>
     /// Drop-down whose selection is written under globalSettingsName. settingsName only decides
-    /// SupporttaldaVan.
+    /// SupportTaldaVan.
     /// </summary>
     public class GlobalSettingComboBox : UserControl, ISettingsControl, IGlobalSettings
     {
@@ -15,7 +15,7 @@ namespace _4Plug
         private System.Windows.Forms.GroupBox groupBox1;
         private System.Windows.Forms.ComboBox comb;
 
-        public bool SupporttaldaVan { get; set; }
+        public bool SupportTaldaVan { get; set; }
         public string SettingsName { get; set; }
         private string _default;
 
@@ -28,7 +28,7 @@ namespace _4Plug
             this._default = _default;
 
             SettingsName = settingsName;
-            SupporttaldaVan = !string.IsNullOrEmpty(settingsName);
+            SupportTaldaVan = !string.IsNullOrEmpty(settingsName);
             this.globalSettingsName = globalSettingsName;
 
             groupBox1.Text = groupBoxText;

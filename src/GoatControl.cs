@@ -18,7 +18,7 @@ namespace _4Plug
             set;
         }
 
-        public bool SupporttaldaVan
+        public bool SupportTaldaVan
         {
             get;
             set;
@@ -41,7 +41,7 @@ namespace _4Plug
 
             if (!string.IsNullOrEmpty(name) && !string.IsNullOrEmpty(_default))
             {
-                SupporttaldaVan = true;
+                SupportTaldaVan = true;
                 SettingsName = name;
                 parse(_default);
             }

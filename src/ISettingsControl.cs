@@ -13,6 +13,6 @@ namespace _4Plug
         void SetSettings(String s);
         void Default();
         String SettingsName { get; set; }
-        Boolean SupporttaldaVan { get; set; }
+        Boolean SupportTaldaVan { get; set; }
     }
 }

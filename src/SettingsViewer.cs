@@ -68,7 +68,7 @@ namespace _4Plug
             this.settings.loadFrom(Path.Combine(path, "settings.settings"));
             foreach (ISettingsControl control in this.settingsControls)
             {
-                if (control.SupporttaldaVan && this.settings.Exists(control.SettingsName))
+                if (control.SupportTaldaVan && this.settings.Exists(control.SettingsName))
                     control.SetSettings(this.settings.GetString(control.SettingsName));
             }
         }
@@ -78,7 +78,7 @@ namespace _4Plug
             foreach (ISettingsControl control in this.settingsControls)
             {
                 control.Process();
-                if (control.SupporttaldaVan)
+                if (control.SupportTaldaVan)
                     this.settings.Set(control.SettingsName, control.GetSettings());
                 if (control is IGlobalSettings)
                     ((IGlobalSettings)control).ApplySettings(this.settings);
