@@ -682,19 +682,19 @@ namespace _4Plug
 
             string newPath = Path.Combine(TF2UninstalledPath, flderName);
 
-            bool magiccmp = false;
+            bool hasDllOrVpk = false;
 
             if (Directory.Exists(Pth.Comb(path, "addons"))) {
                 foreach (string fileString in Directory.GetFiles(Pth.Comb(path, "addons"), "*", SearchOption.AllDirectories)) {
-                    if (fileString.EndsWith(".dll")) magiccmp = true;
+                    if (fileString.EndsWith(".dll")) hasDllOrVpk = true;
                 }
             }
 
             foreach (string fileString in Directory.GetFiles(path)) {
-                if (fileString.EndsWith(".vpk")) magiccmp = true;
+                if (fileString.EndsWith(".vpk")) hasDllOrVpk = true;
             }
 
-            if (!File.Exists(Pth.Comb(path, "resource", "clientscheme.res")) && !File.Exists(Pth.Comb(path, "sound", "ui", "hitsound.wav")) && !magiccmp) {
+            if (!File.Exists(Pth.Comb(path, "resource", "clientscheme.res")) && !File.Exists(Pth.Comb(path, "sound", "ui", "hitsound.wav")) && !hasDllOrVpk) {
                 if (MessageBox.Show("The folder was not identified as a valid plugin!\r\nIt's possible that the plugin files are in a subfolder.\r\n\r\nDo you want to install it as an unknown plugin?", "Install plugin", MessageBoxButtons.YesNo, MessageBoxIcon.Error) == DialogResult.Yes) {
                     if (Pth.TryMoveDir(path, newPath)) {
                         newControl = new SmthControl(newPath + Path.DirectorySeparatorChar, installed);
@@ -708,7 +708,7 @@ namespace _4Plug
                 // the top folder wins, then a dll under addons, then hitsound, then HUD, then the
                 // addon default.
                 if (Pth.TryMoveDir(path, newPath)) {
-                    if (magiccmp)
+                    if (hasDllOrVpk)
                         newControl = new AddonControl(newPath + Path.DirectorySeparatorChar, installed);
 
                     if (File.Exists(Pth.Comb(newPath, "resource", "clientscheme.res")))

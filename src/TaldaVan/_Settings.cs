@@ -32,10 +32,10 @@ namespace TaldaVan
         {
             // Input with no line break is treated as one entry. Splitting on both '\r' and '\n'
             // with RemoveEmptyEntries drops the empty piece between the two characters of "\r\n".
-            string[] victim = new string[] { data };
+            string[] lines = new string[] { data };
             if (data.Contains("\n") || data.Contains("\r"))
-                victim = data.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
-            load(victim);
+                lines = data.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
+            load(lines);
         }
 
         /// <summary>
