@@ -139,7 +139,7 @@ namespace _4Plug
         public string GetSettings()
         {
             // Writes the same format that parse reads back.
-            return "file=" + (string)combHealth.SelectedItem + "|surf=" + (chkSurf.Checked ? "1" : "0");
+            return "file=" + combHealth.SelectedItem + "|surf=" + (chkSurf.Checked ? "1" : "0");
         }
 
         public void SetSettings(string s)

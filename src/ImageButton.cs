@@ -90,8 +90,7 @@ namespace _4Plug
                     // Image must be a Bitmap or this cast throws. The hover version is rebuilt
                     // from a clone on every paint, so the source image is never changed, and the
                     // clone is disposed once drawn.
-                    Bitmap bitmapL = (Bitmap)Image;
-                    Bitmap bitmap = (Bitmap)bitmapL.Clone();
+                    Bitmap bitmap = (Bitmap)Image.Clone();
                     Color pixel;
                     // A gamma above 1 brightens, and red is raised more than green or blue. At
                     // 1.4, a value of 128 becomes 156.
