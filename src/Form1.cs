@@ -253,7 +253,7 @@ namespace _4Plug
                 // download and parse errors are swallowed.
                 if (newVersion.TryParse(resp) && Version != newVersion) {
                     if (DialogResult.Yes == MessageBox.Show("Unfortunally autoupdates are not implemented for linux/mac yet.\r\n\r\nDo you want to open the tf.tv page in a browser?", "An update is ready!", MessageBoxButtons.YesNo))
-                        Process.Start(@"http://teamfortress.tv/forum/thread/13401");
+                        Process.Start(TFTV);
                 }
             }
             catch {
