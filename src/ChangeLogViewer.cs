@@ -13,20 +13,22 @@ namespace _4Plug
         private System.ComponentModel.IContainer components = null;
         private RichTextBox txtContent;
         private string path;
+        private string content;
 
         public ChangeLogViewer(string title, string path)
         {
             InitializeComponent();
             this.Text = title;
             this.path = path;
+            this.content = File.ReadAllText(path);
         }
 
         protected override void OnLoad(EventArgs e)
         {
             if (this.path.EndsWith(".rtf", StringComparison.OrdinalIgnoreCase))
-                this.txtContent.LoadFile(this.path, RichTextBoxStreamType.RichText);
+                this.txtContent.Rtf = this.content;
             else
-                this.txtContent.Text = File.ReadAllText(this.path);
+                this.txtContent.Text = this.content;
             base.OnLoad(e);
         }
 

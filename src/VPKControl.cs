@@ -48,6 +48,8 @@ namespace _4Plug
             // Unlike the label, this cuts at the last dot; a name with no dot makes LastIndexOf
             // return -1 and Remove throw.
             FileNoExt = FileNoExt.Remove(FileNoExt.LastIndexOf('.')); //No directoryseperatorchar
+            // The changelog link keeps its "_changelog" ending on the new folder and base name.
+            if (!string.IsNullOrEmpty(lblVersion.Url)) lblVersion.Url = Directory.GetParent(path).FullName + System.IO.Path.DirectorySeparatorChar + FileNoExt + lblVersion.Url.Substring(lblVersion.Url.LastIndexOf("_changelog"));
             Path = path;
             this.Installed = Installed;
         }

@@ -41,7 +41,7 @@ namespace _4Plug.Tests
             }
         }
 
-        static void Rename(HudBaseControl entry, string name)
+        internal static void Rename(HudBaseControl entry, string name)
         {
             UI.Raise(entry.lblName, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 1, 1, 0));
             TextBox box = UI.Find<TextBox>(entry, "txtName");

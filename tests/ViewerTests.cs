@@ -34,7 +34,7 @@ namespace _4Plug.Tests
         }
 
         [Fact]
-        public void VpkVersionLabel_OpensItsChangelog()
+        public void VpkVersionLabel_OpensItsChangelog_AfterTheVpkMovedAndWasRenamed()
         {
             using (Env env = new Env())
             {
@@ -42,11 +42,13 @@ namespace _4Plug.Tests
                 File.WriteAllText(env.Custom + "pack_data.txt", "version=1.0\n");
                 File.WriteAllText(env.Custom + "pack_changelog.txt", "fixed things");
                 env.Open();
+                UI.Click(env.Entry("pack").picThumbnail);
+                ChangeTests.Rename(env.Entry("pack"), "crate");
 
-                UI.Raise(env.Entry("pack").lblVersion, "OnClick", EventArgs.Empty);
+                UI.Raise(env.Entry("crate").lblVersion, "OnClick", EventArgs.Empty);
 
                 Form viewer = Application.OpenForms.OfType<ChangeLogViewer>().Single();
-                Assert.Equal("pack - ChangeLog", viewer.Text);
+                Assert.Equal("crate - ChangeLog", viewer.Text);
                 Assert.Equal("fixed things", viewer.Controls.OfType<RichTextBox>().Single().Text);
                 viewer.Close();
             }
